@@ -14,9 +14,7 @@ public class MachineLinearMotion : MonoBehaviour
     IEnumerator Start()
     {
         pointA = new Vector3(transform.position.x + min.x, transform.position.y + min.y, transform.position.z + min.z);
-        // pointB is offset from pointA, not from the start position. With position (0,0,0), min
-        // (-1,0,0) and max (2,0,0), travel runs from x -1 to x 1.
-        pointB = new Vector3(pointA.x + max.x, pointA.y + max.y, pointA.z + max.z);
+        pointB = new Vector3(transform.position.x + max.x, transform.position.y + max.y, transform.position.z + max.z);
         // isRunning is read only once, so a part not running at start never moves.
         if (radialMotion.isRunning)
         {

@@ -58,4 +58,22 @@ public class MachineRoomTests
         Assert.Equal(87.5f, gear.transform.eulerAngles.z);
         Assert.Equal(0f, stopped.currentSpeed);
     }
+
+    [Fact]
+    public void PistonTravelsFromMinToMaxAndBackWhileItsWheelRuns()
+    {
+        var piston = Part<MachineLinearMotion>();
+        var idle = Part<MachineLinearMotion>();
+        piston.radialMotion = Part<MachineRadialMotion>();
+        idle.radialMotion = Part<MachineRadialMotion>();
+        idle.radialMotion.isRunning = false;
+        piston.transform.position = new Vector3(1f, 0f, 0f);
+        piston.min = idle.min = new Vector3(-1f, 0f, 0f);
+        piston.max = new Vector3(2f, 0f, 0f);
+        Run(3f, 0.375f, piston, idle);
+        Assert.Equal(3f, piston.transform.position.x);
+        Run(3f, 0.375f, piston, idle);
+        Assert.Equal(0f, piston.transform.position.x);
+        Assert.Equal(0f, idle.transform.position.x);
+    }
 }
