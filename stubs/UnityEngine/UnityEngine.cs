@@ -7,6 +7,7 @@ namespace UnityEngine;
 public record struct Vector3(float x, float y, float z)
 {
     public static Vector3 operator -(Vector3 v) => new Vector3(-v.x, -v.y, -v.z);
+
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
     {
         t = Mathf.Clamp(t, 0f, 1f);
@@ -33,6 +34,7 @@ public class GameObject
 {
     public Transform transform = new();
     List<Component> components = new();
+
     public T AddComponent<T>() where T : Component, new()
     {
         var component = new T { gameObject = this };
@@ -86,6 +88,7 @@ public class WaitForSeconds(float seconds)
 public class Coroutine(IEnumerator routine)
 {
     internal bool done;
+
     internal void Step()
     {
         if (routine.Current is WaitForSeconds wait && Time.time < wait.end || routine.Current is Coroutine other && !other.done) return;
@@ -97,6 +100,7 @@ public class MonoBehaviour : Component
 {
     internal bool started;
     internal List<Coroutine> coroutines = new();
+
     public Coroutine StartCoroutine(IEnumerator routine)
     {
         var coroutine = new Coroutine(routine);
