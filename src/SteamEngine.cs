@@ -36,7 +36,7 @@ public class SteamEngine : MonoBehaviour
 
     void StartEngine()
     {
-        engineStarted = false;
+        engineStarted = true;
 
     }
 
