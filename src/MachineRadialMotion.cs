@@ -30,7 +30,7 @@ public class MachineRadialMotion : MonoBehaviour {
             if (!isConnectedToEngine) {
                 // A follower's speed cap is its driver's current speed times shift, so it spins up
                 // only as fast as the driver.
-                maxSpeed = (connectedPartMotion.currentSpeed) * shift;
+                maxSpeed = connectedPartMotion.currentSpeed * shift;
             }
             // isRunning is always true here, so speed only rises. With shift 2 and rate 100, it
             // gains 200 per second.
